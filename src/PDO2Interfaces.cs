@@ -1,0 +1,9 @@
+namespace PanelDefinition2
+{
+    /// <summary>
+    /// Declares no members and is visible only inside this assembly.
+    /// </summary>
+    class PDO2Interfaces
+    {
+    }
+}
