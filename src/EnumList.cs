@@ -31,7 +31,7 @@ namespace PanelDefinition2
         {
             foreach (EnumPair pair in this)
             {
-                if (pair.value == value)
+                if (Equals(pair.value, value))
                 {
                     return true;
                 }
@@ -60,7 +60,7 @@ namespace PanelDefinition2
         {
             for (int i = 0; i < Count; i++)
             {
-                if (this[i].value == value)
+                if (Equals(this[i].value, value))
                 {
                     return i;
                 }

@@ -38,7 +38,7 @@ namespace PanelDefinition2
         protected override void SetItem(int index, TItem item)
         {
             RemoveAt(index);
-            InsertItem(index, item);
+            InsertItem(Count, item);
         }
     }
 }
