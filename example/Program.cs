@@ -32,6 +32,7 @@ namespace Example
 
             CSimpleObjectType type = new CSimpleObjectType(node, res);
             CRestriction restriction = type.Restriction;
+            CObjectInstance instance = new CObjectInstance(type);
             Console.WriteLine(string.Format("{0}: {1}, {2}, default {3}", type.TypeName, type.DataType, restriction.Type, restriction.DisplayValue(restriction.DefaultValue)));
             if (restriction is CRestrictionEnum)
             {
@@ -42,7 +43,7 @@ namespace Example
             {
                 try
                 {
-                    object value = CSimpleDataType.Parse(args[i], new CObjectInstance(type));
+                    object value = CSimpleDataType.Parse(args[i], instance);
                     Console.WriteLine(string.Format("{0}: {1}, valid {2}, display {3}", args[i], value, restriction.Validate(value), restriction.DisplayValue(value)));
                 }
                 catch (Exception e)

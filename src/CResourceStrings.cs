@@ -26,11 +26,8 @@ namespace PanelDefinition2
         public string GetString(string name, string attribute, string defaultValue)
         {
             XmlNode n;
-            if (m_Strings.TryGetValue(name, out n) && (n.GetAttribute(attribute) != null))
-            {
-                return n.GetAttribute(attribute);
-            }
-            return defaultValue;
+            string text = m_Strings.TryGetValue(name, out n) ? n.GetAttribute(attribute) : null;
+            return (text == null) ? defaultValue : text;
         }
     }
 }
