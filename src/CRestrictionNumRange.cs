@@ -55,8 +55,6 @@ namespace PanelDefinition2
                 reqDefaultValue = Convert.ToInt64(XmlExtensions.GetAttribute(m_Restriction, "default"));
             }
 
-            // Validate uses Contains, which assumes First <= Last; with a negative step every
-            // value other than the two ends is rejected.
             if (Validate(reqDefaultValue))
             {
                 m_DefaultValue = reqDefaultValue;
@@ -145,8 +143,7 @@ namespace PanelDefinition2
         {
             if (this.Hex)
             {
-                // Hex output goes through Int32, so long values beyond the int range throw.
-                return Convert.ToInt32(value).ToString("X");
+                return Convert.ToInt64(value).ToString("X");
             }
 
             if (TimeSpanFormatProvider.IsFormatSupported(format))
@@ -204,8 +201,8 @@ namespace PanelDefinition2
                 return true;
             }
             // Inside the bounds, values are counted from Last, so they are on the range only at
-            // multiples of the step from Last.
-            if (value < First || value > Last)
+            // multiples of the step from Last. A negative step leaves First above Last.
+            if (value < Math.Min(First, Last) || value > Math.Max(First, Last))
             {
                 return false;
             }

@@ -65,8 +65,6 @@ namespace PanelDefinition2
             {
                 return false;
             }
-            // maxLength defaults to 0, so without that attribute every non-empty string fails
-            // here.
             if (strVal.Length > this.maxLength)
             {
                 return false;
@@ -93,7 +91,7 @@ namespace PanelDefinition2
         public string characters {get	{return m_StringPattern.GetAttribute("characters");}}
 		public string pattern	{get	{return m_StringPattern.GetAttribute("pattern");}}
 		public string format	{get	{return m_StringPattern.GetAttribute("format");}}
-        public int maxLength   { get { return (m_StringPattern.GetAttributeInt("maxLength", 0)); } }
+        public int maxLength   { get { return (m_StringPattern.GetAttributeInt("maxLength", int.MaxValue)); } }
         public int minLength   { get { return (m_StringPattern.GetAttributeInt("minLength", 0)); } }
         public bool nillable  { get { return m_StringPattern.GetAttributeBool("nillable"); } }
 

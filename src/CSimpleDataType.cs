@@ -296,9 +296,8 @@ namespace PanelDefinition2
 						return ( k == typeof( long ) );
 					case "string":
 						return ( k == typeof( string ) );
-					// There is no case for "unsignedByteHex", so a byte value validates false
-					// against it.
 					case "unsignedByte":
+					case "unsignedByteHex":
 						return ( k == typeof( byte ) );
 					case "null":
 						return ( k == typeof( DBNull ) );
@@ -531,6 +530,12 @@ namespace PanelDefinition2
 						// above "FF", such as "1FF", raises OverflowException, which is not caught
 						// here.
 						result = System.Convert.ToByte( value, 16 );
+						break;
+					case "intHex":
+						result = System.Convert.ToInt32( value, 16 );
+						break;
+					case "longHex":
+						result = System.Convert.ToInt64( value, 16 );
 						break;
 					case "null":
 						result = DBNull.Value;

@@ -42,16 +42,20 @@ namespace PanelDefinition2.Tests
             Assert.True(type.Restriction.Validate(value));
             Assert.Equal("FF", type.Restriction.DisplayValue(value));
             Assert.Equal((byte)1, type.Restriction.DefaultValue);
+
+            CSimpleObjectType port = TestXml.Type("Port", "int", "<RestrictionNumRange min='0' max='4096' hex='true'/>");
+            Assert.Equal(31, CSimpleDataType.Parse("1F", new CObjectInstance(port)));
         }
 
         [Fact]
         public void NegativeStepSwapsTheEnds()
         {
-            CRestrictionNumRange r = TestXml.Restriction<CRestrictionNumRange>("int", "<RestrictionNumRange min='0' max='10' step='-5'/>");
+            CRestrictionNumRange r = TestXml.Restriction<CRestrictionNumRange>("int", "<RestrictionNumRange min='0' max='10' step='-5' default='5'/>");
             Assert.Equal(10, r.First);
             Assert.Equal(0, r.Last);
             Assert.Equal(3, r.Count);
-            Assert.Equal(10, r.DefaultValue);
+            Assert.Equal(5, r.DefaultValue);
+            Assert.False(r.Validate(3));
         }
 
         [Theory]

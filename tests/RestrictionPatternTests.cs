@@ -28,10 +28,10 @@ namespace PanelDefinition2.Tests
         [Fact]
         public void NillablePatternTakesNullAndEmpty()
         {
-            CRestrictionPattern p = TestXml.Restriction<CRestrictionPattern>("string", "<RestrictionPattern nillable='true' maxLength='3' null='-'/>");
+            CRestrictionPattern p = TestXml.Restriction<CRestrictionPattern>("string", "<RestrictionPattern nillable='true' null='-'/>");
             Assert.True(p.Validate(null));
             Assert.True(p.Validate(""));
-            Assert.True(p.Validate("any"));
+            Assert.True(p.Validate("any length"));
             Assert.Equal("-", p.NullValue);
         }
     }
