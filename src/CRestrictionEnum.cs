@@ -55,9 +55,9 @@ namespace PanelDefinition2
                         // A step of zero or less never advances the counter, so the loop never
                         // ends; each number becomes its own name and value, e.g. min 0, max 6,
                         // step 3 gives 0, 3, 6.
-                        int maxStep = cNumRange.GetAttributeInt("step", 1);
+                        int step = cNumRange.GetAttributeInt("step", 1);
 
-                        for (int cValueCounter = minValue; cValueCounter <= maxValue; cValueCounter += maxStep)
+                        for (int cValueCounter = minValue; cValueCounter <= maxValue; cValueCounter += step)
                         {
                             m_List.Add(new EnumPair(cValueCounter.ToString(), cValueCounter.ToString(), dataType));
                         }
