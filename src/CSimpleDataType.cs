@@ -556,7 +556,6 @@ namespace PanelDefinition2
 		public static object Parse( string val, CObjectInstance obj )
 		{
 			if( obj.Restriction != null
-				&& obj.Restriction != null
 				&& obj.Restriction.Type == RESTRICTION_TYPE.RESTRICTION_NUMRANGE
 				&& ( obj.Restriction as CRestrictionNumRange ).Hex == true
 				)

@@ -30,7 +30,7 @@ namespace PanelDefinition2
         {
             this.name = name;
             this.resName = name;
-            this.value = PanelDefinition2.CSimpleDataType.Parse(value, dataType);
+            this.value = CSimpleDataType.Parse(value, dataType);
         }
     }
 }
